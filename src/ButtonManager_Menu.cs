@@ -171,6 +171,11 @@ public class ButtonManager_Menu : MonoBehaviour
         glasses_Items[PlayerPrefs.GetInt("Glasses")].SetActive(true);
         shirt_Items[PlayerPrefs.GetInt("Shirts")].SetActive(true);        
         face_Items[PlayerPrefs.GetInt("Face")].SetActive(true);
+        // The worn items count as chosen, so a Back with no choice keeps them.
+        selectedHatNumber = PlayerPrefs.GetInt("Hats");
+        selectedGlassesNumber = PlayerPrefs.GetInt("Glasses");
+        selectedShirtNumber = PlayerPrefs.GetInt("Shirts");
+        selectedFaceNumber = PlayerPrefs.GetInt("Face");
     }
 
     void Update()
