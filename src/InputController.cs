@@ -100,9 +100,9 @@ public class InputController : MonoBehaviour
                             // touch sitting at exactly x = 0 reads as unrecorded.
                             if (t[0] != 0 && t[1] != 0)
                             {
-                                // This return leaves Update entirely, not just this touch. Later
-                                // touches in the frame and the reset of t below are both skipped.
-                                return;
+                                // This break skips the later touches of the frame, while the
+                                // reset of t below still runs for the next frame.
+                                break;
                             }
                         }
                     }

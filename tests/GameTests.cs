@@ -44,6 +44,16 @@ public class GameTests : GameTest
         return enemy.isActive && Math.Abs(enemy.transform.localPosition.x) == 5f;
     }
 
+    string EmptyZone()
+    {
+        return At(Enemies.First(e => !e.isActive));
+    }
+
+    static int Count(string printed, string line)
+    {
+        return printed.Split(line).Length - 1;
+    }
+
     string Frame()
     {
         return Type("wait 0.0167");
@@ -51,10 +61,11 @@ public class GameTests : GameTest
 
     EnemyController NextEnemy()
     {
-        while (!Enemies.Any(JustUp))
+        do
         {
             Frame();
         }
+        while (!Enemies.Any(JustUp));
         return Enemies.First(JustUp);
     }
 
@@ -117,7 +128,8 @@ public class GameTests : GameTest
         Assert.True(Shown("audioSource_BG").GetComponent<AudioSource>().enabled);
 
         Assert.DoesNotContain("liveSign", Type("wait 4.9", "click 320 600"));
-        printed = Type("wait 0.2", "click 320 600");
+        Type("wait 0.2");
+        printed = Type("click " + EmptyZone());
         Assert.Contains("[show] liveSign 0", printed);
         Assert.DoesNotContain("[sound]", printed);
     }
@@ -211,5 +223,186 @@ public class GameTests : GameTest
         Assert.Contains("[show] wrongHit(Clone)", printed);
         Assert.Contains("[show] liveSign 0", printed);
         Assert.Equal(4, PlayerPrefs.GetInt("Score"));
+    }
+
+    [Fact]
+    public void ADyingEnemyIsNeitherKillNorMissAndAfterTheThirdMissNoShotCounts()
+    {
+        Play();
+        EnemyController enemy = NextEnemy();
+        Type("click " + At(enemy));
+        Assert.DoesNotContain("liveSign", Type("click " + At(enemy)));
+        Assert.Equal(4, PlayerPrefs.GetInt("Score"));
+
+        Type("click " + EmptyZone());
+        Type("click " + EmptyZone());
+        Assert.Contains("[show] liveSign 2", Type("click " + EmptyZone()));
+        EnemyController next = NextEnemy();
+        Assert.DoesNotContain("[sound]", Type("click " + At(next)));
+        Assert.False(next.die.activeInHierarchy);
+    }
+
+    [Fact]
+    public void ARightZoneFiresTheLeftArmAndALeftZoneTheRightArmAimedAtItsRow()
+    {
+        Play();
+        InputController input = Shown("GameController").GetComponent<InputController>();
+        Type("wait 5.1");
+
+        Type("click 960 600");
+        Assert.Equal(35f, input.leftArm.transform.rotation.eulerAngles.z);
+        Assert.Equal(65f, input.rightArm.transform.rotation.eulerAngles.z);
+        Assert.Equal("leftGunPositions 0", input.leftGun.sprite.name);
+        Assert.Equal("rightGunPositions 3", input.rightGun.sprite.name);
+        Type("click 320 120");
+        Assert.Equal(35f, input.rightArm.transform.rotation.eulerAngles.z);
+        Assert.Equal(-65f, input.leftArm.transform.rotation.eulerAngles.z);
+        Assert.Equal("rightGunPositions 2", input.rightGun.sprite.name);
+        Assert.Equal("leftGunPositions 3", input.leftGun.sprite.name);
+        Type("click 960 360");
+        Assert.Equal(5f, input.leftArm.transform.rotation.eulerAngles.z);
+        Assert.Equal("leftGunPositions 1", input.leftGun.sprite.name);
+    }
+
+    [Fact]
+    public void OneFingerShootsLikeAClick()
+    {
+        Play();
+        EnemyController enemy = NextEnemy();
+
+        Assert.Contains("[show] " + enemy.name + "/die", Type("touch " + At(enemy)));
+        Assert.Contains("[show] liveSign 0", Type("touch " + EmptyZone()));
+    }
+
+    [Fact]
+    public void TwoFingersOnBothHalvesFireBothGuns()
+    {
+        Play();
+        InputController input = Shown("GameController").GetComponent<InputController>();
+        Type("wait 5.1");
+
+        string printed = Type("touch 320 600 960 120");
+
+        Assert.Contains("[show] muzzelFlashRight(Clone)", printed);
+        Assert.Contains("[show] muzzelFlashLeft(Clone)", printed);
+        Assert.Equal(-35f, input.rightArm.transform.rotation.eulerAngles.z);
+        Assert.Equal(-35f, input.leftArm.transform.rotation.eulerAngles.z);
+    }
+
+    [Fact]
+    public void TwoFingersOnOneHalfFireOnlyTheFirstAndLeaveTheNextPairAlone()
+    {
+        Play();
+        InputController input = Shown("GameController").GetComponent<InputController>();
+        Type("wait 5.1");
+
+        string printed = Type("touch 320 600 320 120");
+        Assert.Equal(1, Count(printed, "[show] muzzelFlashRight(Clone)"));
+        Assert.Equal(-35f, input.rightArm.transform.rotation.eulerAngles.z);
+
+        printed = Type("touch 320 360 960 360");
+        Assert.Contains("[show] muzzelFlashRight(Clone)", printed);
+        Assert.Contains("[show] muzzelFlashLeft(Clone)", printed);
+    }
+
+    [Fact]
+    public void AnEnemyLeftAliveShootsThePlayerAndTheRunEnds()
+    {
+        Play();
+        EnemyController killer = NextEnemy();
+        Type("click " + At(NextEnemy()));
+
+        string printed = Type("wait 2");
+        Assert.Contains("[print] Player Killed!!", printed);
+        Assert.Contains("[show] playerDeathBody", printed);
+        Assert.Contains("[hide] playerHead", printed);
+        Assert.Contains(killer.left ? "[show] playerBloodRight" : "[show] playerBloodLeft", printed);
+        Assert.All(Game.enemies, e => Assert.False(e.activeInHierarchy));
+        Assert.DoesNotContain("gameOverScreen", printed);
+
+        printed = Type("wait 1");
+        Assert.Contains("[show] gameOverScreen", printed);
+        Assert.Contains("[text] gameOverScreen/gameScoreText = 4", printed);
+        Assert.Contains("[text] gameOverScreen/highScoreText = 4", printed);
+        Assert.Contains("[text] gameOverScreen/coinsText = 0", printed);
+        Assert.Contains("[ad] interstitial shown", printed);
+        Assert.Contains("[ad] banner shown", printed);
+    }
+
+    [Fact]
+    public void GameOverPays20CoinsForEachFullHundredAndKeepsAHigherHighScore()
+    {
+        PlayerPrefs.SetInt("TotalCoins", 50);
+        PlayerPrefs.SetInt("HighScore", 1000);
+        Play();
+
+        Hunt(30, k => 0.1, new List<KeyValuePair<double, int>>());
+        Type("wait 5");
+
+        int score = PlayerPrefs.GetInt("Score");
+        Assert.InRange(score, 100, 999);
+        Assert.Equal(score / 100 * 20, PlayerPrefs.GetInt("Coins"));
+        Assert.Equal(50 + score / 100 * 20, PlayerPrefs.GetInt("TotalCoins"));
+        Assert.Equal(1000, PlayerPrefs.GetInt("HighScore"));
+        Assert.NotNull(Shown("gameOverScreen"));
+    }
+
+    [Fact]
+    public void PauseFreezesTheRunAndResumeGoesOnFromThere()
+    {
+        Play();
+        NextEnemy();
+        Type("wait 1.2");
+
+        string printed = Type("press Paused_Btn");
+        Assert.NotNull(Shown("pausedScreen"));
+        Assert.Contains("[ad] interstitial shown", printed);
+        Assert.Contains("[ad] banner shown", printed);
+        float[] places = Enemies.Select(e => e.transform.localPosition.x).ToArray();
+        int up = Game.activeEnemies.Count;
+        Assert.DoesNotContain("Player Killed", Type("wait 5"));
+        Assert.Equal(places, Enemies.Select(e => e.transform.localPosition.x).ToArray());
+        Assert.Equal(up, Game.activeEnemies.Count);
+
+        Assert.Contains("[ad] banner hidden", Type("press Resume_Btn"));
+        Assert.Null(Shown("pausedScreen"));
+        Assert.Contains("Player Killed", Type("wait 1.5"));
+    }
+
+    [Fact]
+    public void PlayAgainAndMenuStartAFreshRunOrTheMenuNotFrozen()
+    {
+        PlayerPrefs.SetInt("TotalCoins", 70);
+        Play();
+        Type("wait 6", "press Paused_Btn");
+
+        string printed = Type("press PlayAgain_Btn");
+        Assert.True(printed.IndexOf("[ad] banner hidden") < printed.IndexOf("[scene] Game"));
+        runStart = Engine.time;
+        NextEnemy();
+        Assert.Equal(5.0, RunTime, 2);
+
+        Type("wait 4");
+        printed = Type("press Menu_Btn");
+        Assert.True(printed.IndexOf("[ad] banner hidden") < printed.IndexOf("[scene] Menu"));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Contains("[text] coins/coinsText = 70", Type("press Play_Menu_Btn"));
+    }
+
+    [Fact]
+    public void FacebookShareInTheGamePostsOrPausesBehindTheErrorDialog()
+    {
+        Play();
+        Environment.SetEnvironmentVariable("DEVICE_HAS_FACEBOOK", "1");
+        Assert.Contains("[share] Facebook post with a screenshot", Type("press ShareScreenshotOnFB"));
+        Assert.Equal(1f, Time.timeScale);
+
+        Environment.SetEnvironmentVariable("DEVICE_HAS_FACEBOOK", null);
+        Type("press ShareScreenshotOnFB");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.NotNull(Shown("errorDialogBox_FBShare"));
+        Type("press Close_Dialog_Btn");
+        Assert.Null(Shown("errorDialogBox_FBShare"));
+        Assert.NotNull(Shown("pausedScreen"));
     }
 }
