@@ -142,7 +142,7 @@ public class GameTests : GameTest
         EnemyController enemy = NextEnemy();
         Assert.Equal(5.0, RunTime, 2);
         Assert.Single(Game.activeEnemies);
-        Type("wait 0.5");
+        Assert.Contains("[enter] " + enemy.transform.parent.name + "/" + enemy.name, Type("wait 0.5"));
         Assert.InRange(Math.Abs(enemy.transform.localPosition.x), 1f, 1.2f);
         Type("wait 0.45");
         Assert.False(enemy.shoot.activeInHierarchy);

@@ -193,7 +193,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
     }
 
     // Scenes are registered by the host in build order: index 0 is the menu, 1 the game.
@@ -217,7 +216,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene()
         {
-            return new Scene { name = active < 0 ? "" : names[active], buildIndex = active };
+            return new Scene { name = names[active] };
         }
 
         // The scene is replaced after the current frame.

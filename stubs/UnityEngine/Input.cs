@@ -81,6 +81,11 @@ namespace UnityEngine
         public static Camera main = new Camera();
         public float orthographicSize = 5f;
 
+        internal bool Sees(Vector3 world)
+        {
+            return System.Math.Abs(world.x) <= orthographicSize * Screen.width / Screen.height && System.Math.Abs(world.y) <= orthographicSize;
+        }
+
         // Screen pixels, origin bottom-left, to world units.
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {

@@ -190,10 +190,25 @@ namespace UnityEngine
     // A 2D transform: a position relative to the parent, and a rotation that is kept as set.
     public class Transform : Component
     {
-        public Vector3 localPosition;
         public Quaternion rotation = Quaternion.identity;
+        Vector3 local;
         Transform parentTransform;
         readonly List<Transform> children = new List<Transform>();
+
+        // An object seen moving into or out of the camera's view is printed.
+        public Vector3 localPosition
+        {
+            get { return local; }
+            set
+            {
+                bool wasInView = Camera.main.Sees(position);
+                local = value;
+                if (gameObject.activeInHierarchy && wasInView != Camera.main.Sees(position))
+                {
+                    Engine.Log((wasInView ? "[leave] " : "[enter] ") + gameObject.Path);
+                }
+            }
+        }
 
         public Vector3 position
         {
