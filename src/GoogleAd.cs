@@ -37,7 +37,11 @@ public class GoogleAd
 
     public void RequestBanner()
     {
-                                
+        // A new request frees the previous banner, which could otherwise no longer be hidden.
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
         bannerView = new BannerView(adUnitBanner, AdSize.Banner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder()
             .AddTestDevice("TEST_DEVICE_ID")
@@ -64,7 +68,11 @@ public class GoogleAd
 
     public void RequestInterstitial()
     {
-        // Each request replaces the previous interstitial with a new object.
+        // Each request frees the previous interstitial and replaces it with a new object.
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(adUnitIdInter);
 
         AdRequest request = new AdRequest.Builder()
@@ -89,7 +97,8 @@ public class GoogleAd
     {
         rewardBasedVideo = RewardBasedVideoAd.Instance;
         
-        // RewardBasedVideoAd is a singleton, so handlers should only be registered once.
+        // RewardBasedVideoAd is a singleton, so the handler is taken off before it is added again.
+        this.rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
         this.rewardBasedVideo.OnAdRewarded += this.HandleRewardBasedVideoRewarded;
 
         // Unlike the banner and interstitial requests, this one adds no test device.

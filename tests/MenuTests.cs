@@ -144,17 +144,21 @@ public class MenuTests : GameTest
         Assert.NotNull(Shown(items + " 4"));
     }
 
-    [Fact]
-    public void BackWithoutChoosingKeepsTheWornItem()
+    [Theory]
+    [InlineData("Hat_Selection_Btn", "Back_Hat_Btn", "hat_Items", "Hats", "PurchasedHat_")]
+    [InlineData("Shirts_Selection_Btn", "Back_Shirt_Btn", "shirt_Items", "Shirts", "PurchasedShirt_")]
+    [InlineData("Glasses_Selection_Btn", "Back_Glasses_Btn", "glasses_Items", "Glasses", "PurchasedGlasses_")]
+    [InlineData("Face_Selection_Btn", "Back_Face_Btn", "face_Items", "Face", "PurchasedFace_")]
+    public void BackWithoutChoosingKeepsTheWornItem(string open, string back, string items, string key, string purchased)
     {
-        PlayerPrefs.SetInt("Hats", 3);
-        PlayerPrefs.SetInt("PurchasedHat_4", 1);
+        PlayerPrefs.SetInt(key, 3);
+        PlayerPrefs.SetInt(purchased + 4, 1);
 
-        Launch("press Customize_Menu_Btn", "press Hat_Selection_Btn", "press Back_Hat_Btn");
+        Launch("press Customize_Menu_Btn", "press " + open, "press " + back);
 
-        Assert.Equal(3, PlayerPrefs.GetInt("Hats"));
-        Assert.NotNull(Shown("hat_Items 3"));
-        Assert.Null(Shown("hat_Items 0"));
+        Assert.Equal(3, PlayerPrefs.GetInt(key));
+        Assert.NotNull(Shown(items + " 3"));
+        Assert.Null(Shown(items + " 0"));
     }
 
     [Fact]

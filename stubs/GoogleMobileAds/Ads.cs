@@ -50,6 +50,11 @@ namespace GoogleMobileAds.Api
         {
             Engine.Log("[ad] banner hidden");
         }
+
+        public void Destroy()
+        {
+            Engine.Log("[ad] banner destroyed");
+        }
     }
 
     public class InterstitialAd
@@ -73,6 +78,11 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             Engine.Log("[ad] interstitial shown");
+            loaded = false;
+        }
+
+        public void Destroy()
+        {
             loaded = false;
         }
     }
